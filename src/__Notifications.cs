@@ -1,0 +1,31 @@
+using UnityEngine;
+
+public class __Notifications : MonoBehaviour 
+{
+	// Use this for initialization
+	public double TimeB4FirstNotification = 1.00;
+	void Start () 
+	{
+		// The manager is initialized here so that it is ready before the notification is
+		// scheduled.
+		UTNotifications.Manager.Instance.Initialize(false, 0, false);		
+		notification();        
+    }
+		
+    private void Update()
+    {
+    }   
+
+    private void notification()
+    {		
+        System.DateTime timeToShowTest = System.DateTime.UtcNow;
+        timeToShowTest = timeToShowTest.AddHours(TimeB4FirstNotification);
+		// The default high score of 2 here differs from the default of 1 used by the menus. With
+		// no save, it gives 48 levels left.
+		int HighScore = PlayerPrefs.GetInt ("Tank_Bang_High_Score", 2) ;
+		int LeftLevels = 50 - HighScore;		
+		// The first notification fires TimeB4FirstNotification hours from now. It then repeats
+		// every 82800 seconds, which is 23 hours. Id 1 is reused on each start.
+		UTNotifications.Manager.Instance.ScheduleNotificationRepeating(timeToShowTest, 82800, "You Have " + LeftLevels + " Battles Left", "Have You Thought About Direct Shot?", 1, null, "tankbang");        
+    }   
+}
