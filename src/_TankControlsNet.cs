@@ -28,9 +28,9 @@ public class _TankControlsNet : MonoBehaviour
 
         Debug.Log(" Cordenates -- -- -- " + VectorCannon.x + VectorCannon.y);
 
-        // The force is relative to the shell's own rotation; a Rigidbody2D only responds to the x
-        // and y of this vector.
-        Clone.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.forward);
+        // The force is relative to the shell's own rotation, along its +x axis, which _CannonPoint
+        // turns toward the target.
+        Clone.GetComponent<Rigidbody2D>().AddRelativeForce(Vector3.right);
     }
     #endregion
 }

@@ -151,7 +151,7 @@ public class __ManMenu : MonoBehaviour {
 		CanGuide.enabled = false;
 		CanCheckInternetConnection.enabled = false;
 		UpdateTextLossScreen();		
-		BackToFirstMenu();
+		StartCoroutine(BackToFirstMenu());
 	}
 	
 	public void ShowAboutUs()
@@ -284,9 +284,9 @@ public class __ManMenu : MonoBehaviour {
 		PanelGuide4.SetActive(false);
 		PanelGuide5.SetActive(false);
 		PanelGuide6.SetActive(true);
-		// The toggle is off for any stored value of 0 or more. That includes the default of 0 and
-		// the value 1 written by CheckIfGuideWillShowAgain.
-		if (PlayerPrefs.GetInt("ShowGuide", 0) >= 0) {
+		// The toggle is off for the default of 0 and on for the value 1 written by
+		// CheckIfGuideWillShowAgain.
+		if (PlayerPrefs.GetInt("ShowGuide", 0) <= 0) {
 			DontShowGuide.isOn = false;
 		} 
 		else

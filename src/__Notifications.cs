@@ -20,9 +20,8 @@ public class __Notifications : MonoBehaviour
     {		
         System.DateTime timeToShowTest = System.DateTime.UtcNow;
         timeToShowTest = timeToShowTest.AddHours(TimeB4FirstNotification);
-		// The default high score of 2 here differs from the default of 1 used by the menus. With
-		// no save, it gives 48 levels left.
-		int HighScore = PlayerPrefs.GetInt ("Tank_Bang_High_Score", 2) ;
+		// The same default high score of 1 as the menus. With no save, it gives 49 levels left.
+		int HighScore = PlayerPrefs.GetInt ("Tank_Bang_High_Score", 1) ;
 		int LeftLevels = 50 - HighScore;		
 		// The first notification fires TimeB4FirstNotification hours from now. It then repeats
 		// every 82800 seconds, which is 23 hours. Id 1 is reused on each start.
