@@ -18,16 +18,6 @@ public class Level
     public Level()
     {
         Host.Reset();
-        GameManObj = new GameObject("GameManObj", "GameManObj");
-        Wire(GameManObj.AddComponent<__ManMenu>());
-        Wire(GameManObj.AddComponent<__CountDownScript>());
-        GameManObj.AddComponent<__ManBullets>();
-        GameManObj.AddComponent<_ManagerScript>();
-        GameManObj.AddComponent<__Fade>().fadeOutTexture = new Texture2D(1, 1);
-        GameManObj.AddComponent<__Analytics>();
-        GameManObj.AddComponent<__Rating>();
-        GameManObj.AddComponent<__Notifications>();
-
         Cannon = Place(new GameObject("Cannon", "Player"), -6, -6, 1, 1);
         Cannon.AddComponent<LineRenderer>();
         AimingTarget = Place(new GameObject("AimingTarget", "AimingTarget"), 0, 0, 1, 1);
@@ -71,6 +61,17 @@ public class Level
         var conc = Concrete.AddComponent<ReInfConc>();
         conc.ReInfConcExpAnim = concExpAnim.transform;
         conc.ConcAfterImpact = new Sprite();
+
+        // Last, so that the scripts it calls at its start have started.
+        GameManObj = new GameObject("GameManObj", "GameManObj");
+        Wire(GameManObj.AddComponent<__ManMenu>());
+        Wire(GameManObj.AddComponent<__CountDownScript>());
+        GameManObj.AddComponent<__ManBullets>();
+        GameManObj.AddComponent<_ManagerScript>();
+        GameManObj.AddComponent<__Fade>().fadeOutTexture = new Texture2D(1, 1);
+        GameManObj.AddComponent<__Analytics>();
+        GameManObj.AddComponent<__Rating>();
+        GameManObj.AddComponent<__Notifications>();
     }
 
     /// <summary>Every canvas, panel, text, toggle and button the script holds, each a plain object.</summary>
