@@ -99,8 +99,8 @@ namespace UnityEngine
 
     public static class Screen
     {
+        /// <summary>Set by the host.</summary>
         public static int width = 1280, height = 720;
-        public static void SetResolution(int width, int height, bool fullscreen) { Screen.width = width; Screen.height = height; }
     }
 
     public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
@@ -164,7 +164,6 @@ namespace UnityEngine
             clone.transform = (Transform)copies[source.transform];
             clone.transform.position = position;
             clone.transform.rotation = rotation;
-            clone.SendMessage("Awake", null);
             return (T)(original is GameObject ? clone : copies[original]);
         }
 
@@ -182,7 +181,6 @@ namespace UnityEngine
         public bool activeSelf = true;
         public Transform transform;
         internal readonly List<Component> components = new List<Component>();
-        internal readonly bool isPrefab;
 
         /// <summary>Host: a live object of the scene, or with prefab a template that only clones come alive from.</summary>
         public GameObject(string name, string tag = "Untagged", bool prefab = false) : this(name, tag, prefab, new Transform()) { }
@@ -191,7 +189,6 @@ namespace UnityEngine
         {
             this.name = name;
             this.tag = tag;
-            isPrefab = prefab;
             if (transform != null) { transform.gameObject = this; components.Add(transform); this.transform = transform; }
             if (!prefab) Host.live.Add(this);
         }
@@ -205,7 +202,6 @@ namespace UnityEngine
         {
             var c = new T { gameObject = this };
             components.Add(c);
-            if (!isPrefab) Messages.Send(c, "Awake", null);
             return c;
         }
 
@@ -222,7 +218,6 @@ namespace UnityEngine
     {
         public GameObject gameObject;
         public Transform transform => gameObject.transform;
-        public string tag => gameObject.tag;
         public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
     }
 

@@ -118,6 +118,7 @@ public class MenuTests : LevelTest
         AssertOnly(Menu.CanCheckInternetConnection);
 
         Menu.ShowCanProgressBar();
+        Assert.True(Menu.CanProgressBar.enabled);
         Menu.ShowCanGuides();
         AssertOnly(Menu.CanGuide, Menu.CanCurrentScore, Menu.CanBulletsAndWind);
         Assert.False(Menu.CanProgressBar.enabled);

@@ -119,6 +119,8 @@ public class ShootingTests : LevelTest
         Wait(0.2f);
         Assert.Equal(level.CamLeftLimit.transform.position.x, level.MainCamera.transform.position.x);
         Assert.False(level.Get<__AimingScript>(level.AimingTarget).CameraHult);
+        Drag();
+        Assert.True(Sheet.enabled);
     }
 
     [Fact]
