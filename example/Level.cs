@@ -116,8 +116,8 @@ public class Level
 
     public void Touch(Vector2 point, TouchPhase phase) => Step(1, new Touch { position = point, phase = phase });
 
-    public List<string> Broken = new List<string>();
-    public float LandedAt;
+    readonly List<string> Broken = new List<string>();
+    float LandedAt;
 
     /// <summary>As physics would: wood is a trigger, concrete and the ground stop the shell.</summary>
     void Contacts()

@@ -36,8 +36,11 @@ public class ShootingTests : LevelTest
         level.Step();
         if (why != "hidden") level.Get<__AimingScript>(level.AimingTarget).ShowAimingSheetShowable();
         if (why == "paused") level.Get<_ManagerScript>(level.GameManObj).paused = true;
-        if (why == "camera away") level.Get<__CameraTargetScript>(level.MainCamera).MoveCamera = false;
-        if (why == "camera away") level.MainCamera.transform.position = new Vector3(4, 0);
+        if (why == "camera away")
+        {
+            level.Get<__CameraTargetScript>(level.MainCamera).MoveCamera = false;
+            level.MainCamera.transform.position = new Vector3(4, 0);
+        }
         if (why == "shell flying") ShellBody.isKinematic = false;
         Vector3 before = Target;
         Drag();
