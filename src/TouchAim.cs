@@ -29,23 +29,23 @@ public class TouchAim : MonoBehaviour
         if (Input.touchCount > 0)
         {
             // Only the first touch steers the aim.
-            temp1 = Camera.main.ScreenToWorldPoint(new Vector2(Input.GetTouch(0).position.x,Input.GetTouch(0).position.y));
+            temp1 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
             // Keeps the aim inside a box above and right of the cannon, e.g. cannon at (2,1) gives
             // x 2..14 and y 1..36.
             temp1.x = Mathf.Clamp(temp1.x, CannonPosX, CannonPosX + 12);
             temp1.y = Mathf.Clamp(temp1.y, CannonPosY, CannonPosY + 35);
             gameObject.transform.position = temp1;
             // The line end's z is -0.01 while held and +0.1 after release.
-            Line.SetPosition(1, new Vector3(Target.transform.position.x, Target.transform.position.y, -0.01f));
+            Line.SetPosition(1, new Vector3(Target.position.x, Target.position.y, -0.01f));
             if (Input.GetTouch(0).phase == TouchPhase.Began)
             {
                 // Shown on touch start and hidden on touch end.
-                AimingSheet.gameObject.GetComponent<SpriteRenderer>().enabled = true;
+                AimingSheet.GetComponent<SpriteRenderer>().enabled = true;
             }
             if (Input.GetTouch(0).phase == TouchPhase.Ended)
             {
-                Line.SetPosition(1, new Vector3(Target.transform.position.x, Target.transform.position.y, +0.1f));
-                AimingSheet.gameObject.GetComponent<SpriteRenderer>().enabled = false;
+                Line.SetPosition(1, new Vector3(Target.position.x, Target.position.y, +0.1f));
+                AimingSheet.GetComponent<SpriteRenderer>().enabled = false;
             }
         }
     }

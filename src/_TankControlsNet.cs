@@ -24,7 +24,7 @@ public class _TankControlsNet : MonoBehaviour
     {
         // Spawns one unit above the cannon and takes the cannon's local rotation, so parenting the
         // cannon changes the shell's heading.
-        Clone = Instantiate(Bullets, new Vector2(VectorCannon.x, VectorCannon.y + 1), Cannon.transform.localRotation) as GameObject;
+        Clone = Instantiate(Bullets, new Vector2(VectorCannon.x, VectorCannon.y + 1), Cannon.transform.localRotation);
 
         Debug.Log(" Cordenates -- -- -- " + VectorCannon.x + VectorCannon.y);
 

@@ -74,7 +74,7 @@ public class __AimingScript : MonoBehaviour
         #region Camera Bullets
         // Past x = 4 the camera is treated as away from the tank (following a shell), so shooting
         // is blocked until it returns.
-        if (CameraObj.transform.position.x < 4f)
+        if (CameraObj.position.x < 4f)
         {
             BulletsScripts.GetComponent<_Bullet_Controls>().ResumeShooting();
             CameraHult = false;
@@ -100,7 +100,7 @@ public class __AimingScript : MonoBehaviour
                     if (StopShootings == false)
                     {
                         //Get the touch first finger
-                        temp1 = Camera.main.ScreenToWorldPoint(new Vector2(Input.GetTouch(0).position.x, Input.GetTouch(0).position.y));
+                        temp1 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 
                         //Clamp this value to limit vertical and horizontal
                           temp1.x = Mathf.Clamp(temp1.x, CannonPosX + DistanceOfTouch, CannonPosX + 35f);
@@ -109,7 +109,7 @@ public class __AimingScript : MonoBehaviour
                           temp1.y = Mathf.Clamp(temp1.y, CannonPosY , CannonPosY + 35f);
                         temp1.x = temp1.x - DistanceOfTouch;
                         //Set the transform according to this value
-                        Target.transform.position = temp1;
+                        Target.position = temp1;
 
                         //Set the line renderer
                         Line.SetPosition(1, new Vector3(temp1.x,temp1.y, -0.01f));
