@@ -9,7 +9,7 @@ public class TouchAim : MonoBehaviour
 
     private float CannonPosX;
     private float CannonPosY;
-    private Vector2 temp1;
+    private Vector2 TouchPoint;
 
     public LineRenderer Line;
 
@@ -29,12 +29,12 @@ public class TouchAim : MonoBehaviour
         if (Input.touchCount > 0)
         {
             // Only the first touch steers the aim.
-            temp1 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+            TouchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
             // Keeps the aim inside a box above and right of the cannon, e.g. cannon at (2,1) gives
             // x 2..14 and y 1..36.
-            temp1.x = Mathf.Clamp(temp1.x, CannonPosX, CannonPosX + 12);
-            temp1.y = Mathf.Clamp(temp1.y, CannonPosY, CannonPosY + 35);
-            gameObject.transform.position = temp1;
+            TouchPoint.x = Mathf.Clamp(TouchPoint.x, CannonPosX, CannonPosX + 12);
+            TouchPoint.y = Mathf.Clamp(TouchPoint.y, CannonPosY, CannonPosY + 35);
+            gameObject.transform.position = TouchPoint;
             // The line end's z is -0.01 while held and +0.1 after release.
             Line.SetPosition(1, new Vector3(Target.position.x, Target.position.y, -0.01f));
             if (Input.GetTouch(0).phase == TouchPhase.Began)

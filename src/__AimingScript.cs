@@ -12,7 +12,7 @@ public class __AimingScript : MonoBehaviour
     Transform Target;
     GameObject CannonPos;
     float CannonPosX, CannonPosY;
-    Vector2 temp1;
+    Vector2 TouchPoint;
     Renderer SpriteRedCurser;
     public float DistanceOfTouch = 5f;
     public bool AimingSheetShowable = true;
@@ -100,19 +100,19 @@ public class __AimingScript : MonoBehaviour
                     if (StopShootings == false)
                     {
                         //Get the touch first finger
-                        temp1 = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
+                        TouchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
 
                         //Clamp this value to limit vertical and horizontal
-                          temp1.x = Mathf.Clamp(temp1.x, CannonPosX + DistanceOfTouch, CannonPosX + 35f);
+                          TouchPoint.x = Mathf.Clamp(TouchPoint.x, CannonPosX + DistanceOfTouch, CannonPosX + 35f);
                           // Example: cannon at (0,0) with DistanceOfTouch 5 keeps x in 5..35 and y
                           // in 0..35; x is then shifted back to 0..30.
-                          temp1.y = Mathf.Clamp(temp1.y, CannonPosY , CannonPosY + 35f);
-                        temp1.x = temp1.x - DistanceOfTouch;
+                          TouchPoint.y = Mathf.Clamp(TouchPoint.y, CannonPosY , CannonPosY + 35f);
+                        TouchPoint.x = TouchPoint.x - DistanceOfTouch;
                         //Set the transform according to this value
-                        Target.position = temp1;
+                        Target.position = TouchPoint;
 
                         //Set the line renderer
-                        Line.SetPosition(1, new Vector3(temp1.x,temp1.y, -0.01f));
+                        Line.SetPosition(1, new Vector3(TouchPoint.x,TouchPoint.y, -0.01f));
                     }
                    
                     //if the finger lifts

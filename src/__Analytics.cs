@@ -22,7 +22,7 @@ public class __Analytics : MonoBehaviour
         currentLevel = thisScene.buildIndex - 1 ;
 
         string eventName = "Game Data";
-        Dictionary<string, object> evenArgs = new Dictionary<string, object>()
+        Dictionary<string, object> eventArgs = new Dictionary<string, object>()
 	    {
 		    { "Level Name", currentLevel },
 		    { "Number of Replays", NumberOfTimesReplayed }, 
@@ -34,7 +34,7 @@ public class __Analytics : MonoBehaviour
 		    { "Container Bullets", PlayerPrefs.GetInt("Tank_Bang_Cannon_Add", 0 ) },
         };// an object with parameters
 
-        Analytics.CustomEvent(eventName, evenArgs); //Sends custom event that have already been defined
+        Analytics.CustomEvent(eventName, eventArgs); //Sends custom event that have already been defined
 
         Debug.Log("Analytics was called !");
     }

@@ -23,14 +23,14 @@ public class __FixWidth : MonoBehaviour
         cam = Camera.main;
         // Keeps visible world width at FixedWidth: orthographicSize is half-height, so with aspect
         // 1.72 the size is about 9.01.
-        float X = FixedWidth / cam.aspect;
-        cam.orthographicSize = X;
+        float OrthographicSize = FixedWidth / cam.aspect;
+        cam.orthographicSize = OrthographicSize;
 
         // Moves the bounds by how far the size differs from 9, its apparent reference value.
-        float z = X - 9f;
-        CameraBounds.transform.position = new Vector2(CameraBounds.transform.position.x, CameraBounds.transform.position.y + z);
+        float SizeChange = OrthographicSize - 9f;
+        CameraBounds.transform.position = new Vector2(CameraBounds.transform.position.x, CameraBounds.transform.position.y + SizeChange);
 
-        Debug.Log("Change : " + z);
+        Debug.Log("Change : " + SizeChange);
     }
 
 }

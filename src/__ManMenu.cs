@@ -467,9 +467,9 @@ public class __ManMenu : MonoBehaviour {
     /// </summary>
     public void DecideContainerBtn()
     {
-        int CurrentScore = PlayerPrefs.GetInt("Tank_Bang_Cannon_Add", 3);
+        int ContainerBullets = PlayerPrefs.GetInt("Tank_Bang_Cannon_Add", 3);
 
-        if (CurrentScore > 3)
+        if (ContainerBullets > 3)
         {
             DeactivateContainerBtn();
         }
