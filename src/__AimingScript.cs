@@ -17,7 +17,7 @@ public class __AimingScript : MonoBehaviour
     public float DistanceOfTouch = 5f;
     public bool AimingSheetShowable = true;
     GameObject GameManScripts;
-    bool StopShootings = false, CanceledTouch;
+    bool ShootingStopped = false, CanceledTouch;
     GameObject BulletsScripts;
    LineRenderer Line;
 
@@ -94,10 +94,10 @@ public class __AimingScript : MonoBehaviour
             // kinematic, meaning it is not in flight.
             if (AimingSheetShowable == true && CameraHult == false && RbBullets.isKinematic == true) //If the aiming sheet is true
             {
-                if (GameManScripts.GetComponent<_ManagerScript>().paused == false && CanceledTouch == false && StopShootings == false)
+                if (GameManScripts.GetComponent<_ManagerScript>().paused == false && CanceledTouch == false && ShootingStopped == false)
                 {
 
-                    if (StopShootings == false)
+                    if (ShootingStopped == false)
                     {
                         //Get the touch first finger
                         TouchPoint = Camera.main.ScreenToWorldPoint(Input.GetTouch(0).position);
@@ -123,7 +123,7 @@ public class __AimingScript : MonoBehaviour
                     }
 
                     //Ok if he touches the screen
-                    if (Input.GetTouch(0).phase == TouchPhase.Began && StopShootings == false || Input.GetTouch(0).phase == TouchPhase.Moved)
+                    if (Input.GetTouch(0).phase == TouchPhase.Began && ShootingStopped == false || Input.GetTouch(0).phase == TouchPhase.Moved)
                     {
                         SpriteAiming.enabled = true;
                         SpriteRedCurser.enabled = true;
@@ -193,7 +193,7 @@ public class __AimingScript : MonoBehaviour
    public void StopShooting()
     {
         Debug.Log("Stop Shooting Is Called");
-        StopShootings = true;
+        ShootingStopped = true;
         Line.SetPosition(1, new Vector3(Target.position.x, Target.position.y, 0.1f));
 
         SpriteAiming.enabled = false;
@@ -203,7 +203,7 @@ public class __AimingScript : MonoBehaviour
 
     public void ResumeShooting()
     {
-        StopShootings = false;
+        ShootingStopped = false;
     }
 
     public void ShowAimingSheetShowable()

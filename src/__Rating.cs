@@ -18,7 +18,7 @@ public class __Rating : MonoBehaviour {
 		ManScripts = GameObject.FindGameObjectWithTag("GameManObj");
 		ManBullet = GameObject.FindGameObjectWithTag("Bullet");
 		ManTarget = GameObject.FindGameObjectWithTag("AimingTarget");
-		LastCheckRate = PlayerPrefs.GetInt ("LastLevelToCheckRating", 1);
+		LastLevelToCheckRating = PlayerPrefs.GetInt ("LastLevelToCheckRating", 1);
 		CurrentLevel = SceneManager.GetActiveScene().buildIndex - 1  ;
 		StartCoroutine(CheckIfRateNeedsToBeCalled());
 	}
@@ -29,7 +29,7 @@ public class __Rating : MonoBehaviour {
 	
 	}
 
-	int LastCheckRate;
+	int LastLevelToCheckRating;
 	int CurrentLevel;
 
 
@@ -38,7 +38,7 @@ public class __Rating : MonoBehaviour {
 	{
 		// The prompt appears on levels that are multiples of NumOfLvlToCheck and higher than the
 		// last level that was checked. With 9, that means levels 9, 18 and 27, each at most once.
-		if (LastCheckRate < CurrentLevel && CurrentLevel % NumOfLvlToCheck == 0) 
+		if (LastLevelToCheckRating < CurrentLevel && CurrentLevel % NumOfLvlToCheck == 0) 
 		{		
 			ManBullet.GetComponent<_Bullet_Controls>().StopShootingAfterWin();
 			ManTarget.GetComponent<__AimingScript> ().HideAimingSheetShowable();	
