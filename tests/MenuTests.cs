@@ -175,7 +175,7 @@ public class MenuTests : LevelTest
     public void ViewWidthIsFixed()
     {
         level.Step();
-        float size = level.Get<__FixWidth>(level.MainCamera).FixedWidth / (Screen.width / (float)Screen.height);
+        float size = 15.5f / (Screen.width / (float)Screen.height);
         Assert.Equal(size, Camera.main.orthographicSize);
         Assert.Equal(size - 9, level.CamLeftLimit.transform.position.y, 4);
     }
